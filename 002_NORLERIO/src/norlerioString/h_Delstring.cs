@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+
+namespace NORLERIO.norlerioString
+{
+    public static class h_Delstring
+    {
+        /// <summary>
+        /// 删除字符串中的[,]['][;][.]["]符号
+        /// </summary>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        public static string RemovePunctuation(string str)
+        {
+            string str2 = str;
+            // Each test looks at the original str, but the Replace is applied to the running
+            // result, so all listed marks go.
+            if (str.IndexOf(",") >= 0)
+            {
+                str2 = str2.Replace(",", "");
+            }
+            if (str.IndexOf("'") >= 0)
+            {
+                str2 = str2.Replace("'", "");
+            }
+            if (str.IndexOf(";") >= 0)
+            {
+                str2 = str2.Replace(";", "");
+            }
+            if (str.IndexOf(".") >= 0)
+            {
+                str2 = str2.Replace(".", "");
+            }
+            if (str.IndexOf("\"") >= 0)
+            {
+                str2 = str2.Replace("\"", "");
+            }
+            return str2;
+        }
+
+        /// <summary>
+        /// 删除字符串中的[:][?][[][]]此类字符
+        /// </summary>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        public static string m_Delenfuhao(string str)
+        {
+            string str2 = str;
+            if (str.IndexOf(":") >= 0)
+            {
+                str2 = str2.Replace(":", "");
+            }
+            if (str.IndexOf("?") >= 0)
+            {
+                str2 = str2.Replace("?", "");
+            }
+            if (str.IndexOf("[") >= 0)
+            {
+                str2 = str2.Replace("[", "");
+            }
+            if (str.IndexOf("]") >= 0)
+            {
+                str2 = str2.Replace("]", "");
+            }
+            return str2;
+        }
+
+        /// <summary>
+        /// 删除字符串中的空格
+        /// </summary>
+        public static string m_DelenNull(string str)
+        {
+            // Only the ASCII space is removed; tabs and other whitespace stay.
+            string str2 = str;
+            if (str.IndexOf(" ") >= 0)
+            {
+                str2 = str2.Replace(" ", "");
+            }
+            return str2;
+        }
+
+        /// <summary>
+        /// 删除代码中的标识符
+        /// </summary>
+        public static string m_DelenHtml(string str)
+        {
+            string str2 = str;
+            // Removes only the first "<span" through its following "</span>", both tags and
+            // everything between; later spans remain.
+            if (str.IndexOf("<span") >= 0 && str.IndexOf("</span>", str.IndexOf("<span")) >= 0)
+            {
+                int num = str.IndexOf("</span>", str.IndexOf("<span"));
+                // For "a<span>x</span>b": start 1, close at 8, count 8-1+7 = 14, leaving "ab".
+                int count = num - str.IndexOf("<span") + "</span>".Length;
+                str2 = str2.Remove(str.IndexOf("<span"), count);
+            }
+            return str2;
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data;
+using System.IO;
+
+namespace _1688DownImage.AllClass
+{
+    class Csv
+    {
+        public static void ExportToSvc(DataTable dt, string strFileName)
+        {
+            string FilePath = strFileName;
+
+            // The old file is deleted first because FileMode.CreateNew throws if the file already
+            // exists.
+            if (File.Exists(FilePath))
+            {
+                File.Delete(FilePath);
+            }
+
+            StringBuilder strBuilder = new StringBuilder();
+            StringBuilder strHeader = new StringBuilder();
+            StringBuilder strData = new StringBuilder();
+
+            int iColCount = 0;
+            // The output is written in GB2312 encoding. The first line is a fixed marker, then the
+            // header line, then one line per row.
+            try
+            {
+                //创建文件流
+                StreamWriter sw = new StreamWriter(new FileStream(FilePath, FileMode.CreateNew), Encoding.GetEncoding("GB2312"));
+
+
+                // The comma is removed again at once, so the first line is exactly "version 1.00".
+                strBuilder.Append("version 1.00");
+                strBuilder.Append(",");
+                strBuilder.Remove(strBuilder.Length - 1, 1);
+                sw.WriteLine(strBuilder);
+                //写出列名称
+                iColCount = 0;
+                while (iColCount <= dt.Columns.Count - 1)
+                {
+                    strHeader.Append(dt.Columns[iColCount].ColumnName);
+                    strHeader.Append(",");
+                    iColCount++;
+                }
+                // This drops the trailing comma. With zero columns the builder is empty and Remove
+                // throws.
+                strHeader.Remove(strHeader.Length - 1, 1);
+                sw.WriteLine(strHeader);
+
+
+                //写出数据
+                foreach (DataRow dr in dt.Rows)
+                {
+                    // One builder is reused for every row, so it must be emptied before each row
+                    // is built.
+                    strData.Remove(0, strData.Length);
+                    iColCount = 0;
+                    while (iColCount <= dt.Columns.Count - 1)
+                    {
+                        // Values are written as their ToString() text, so DBNull becomes an empty
+                        // field.
+                        strData.Append(dr[iColCount].ToString());
+                        strData.Append(",");
+                        iColCount++;
+                    }
+                    strData.Remove(strData.Length - 1, 1);
+                    sw.WriteLine(strData);
+                }
+
+                sw.Close();
+
+            }
+            catch (Exception ex)
+            {
+
+                throw ex;
+            }
+
+        }
+    }
+}
