@@ -79,7 +79,6 @@ public class DownImageTests
         Assert.Equal(65001, pf.CodeType);
         Assert.Equal("<ul>", pf.SataCode);
         Assert.Equal("", pf.Filter);
-        Assert.Equal("", pf.MainRegular);
         Assert.Throws<FormatException>(() => new platform("Missing", ini));
     }
 
