@@ -103,11 +103,11 @@ public class DownImageTests
         dt.Columns.Add("名称");
         dt.Columns.Add("值");
         dt.Rows.Add("图片", DBNull.Value);
-        dt.Rows.Add("b", "2");
+        dt.Rows.Add("b,\"c\"", "2");
 
         Csv.ExportToSvc(dt, file);
 
-        Assert.Equal(new[] { "version 1.00", "名称,值", "图片,", "b,2" }, File.ReadAllLines(file, Gb2312));
+        Assert.Equal(new[] { "version 1.00", "名称,值", "图片,", "\"b,\"\"c\"\"\",2" }, File.ReadAllLines(file, Gb2312));
         Assert.ThrowsAny<ArgumentException>(() => Csv.ExportToSvc(new DataTable(), file));
     }
 

@@ -48,7 +48,9 @@ sealed class LocalServer : IDisposable
             byte[] body;
             if (bodies.TryGetValue(path, out body))
             {
-                context.Response.ContentLength64 = body.Length;
+                // Paths under /chunked/ are sent with no length, as a chunked response.
+                if (!path.StartsWith("/chunked/"))
+                    context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
             }
             else

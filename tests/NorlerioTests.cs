@@ -19,7 +19,7 @@ public class NorlerioTests
         byte[] image = new byte[3000];
         new System.Random(1).NextBytes(image);
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        using (LocalServer server = new LocalServer(new Dictionary<string, byte[]> { { "/img/a.jpg", image } }))
+        using (LocalServer server = new LocalServer(new Dictionary<string, byte[]> { { "/img/a.jpg", image }, { "/chunked/c.jpg", image } }))
         {
             ProgressBar pb = new ProgressBar();
             string saved = DownFile.DownloadFile(server.Url + "/img/a.jpg", folder, pb, new Label());
@@ -28,6 +28,9 @@ public class NorlerioTests
             Assert.Equal(image, File.ReadAllBytes(Path.Combine(folder, "a.jpg")));
             Assert.Equal(3000, pb.Maximum);
             Assert.Equal(pb.Maximum, pb.Value);
+
+            Assert.Equal(folder + "//c.jpg", DownFile.DownloadFile(server.Url + "/chunked/c.jpg", folder, pb, new Label()));
+            Assert.Equal(image, File.ReadAllBytes(Path.Combine(folder, "c.jpg")));
         }
 
         string failed = DownFile.DownloadFile("http://127.0.0.1:" + LocalServer.FreePort() + "/b.jpg", folder, new ProgressBar(), new Label());
@@ -86,6 +89,7 @@ public class NorlerioTests
         Assert.Equal("x", h_String.m_Substring("a[xy]b", "[", "]", 1));
         Assert.Equal("", h_String.m_Substring("a[xy]b", "<", "]"));
         Assert.Equal("", h_String.m_Substring("a[xy]b", "[", ">"));
+        Assert.Equal("xy", h_String.m_Substring("a\"xy\"b", "\"", "\""));
 
         Assert.Equal(2, h_String.GetStrsoCount("aaa", "aa"));
         Assert.Equal(0, h_String.GetStrsoCount("abc", "x"));

@@ -20,6 +20,9 @@ namespace NORLERIO.DownFile
         /// <returns></returns>
         public static string DownloadFile(string URL, string filename, ProgressBar pb, Label lb, int Filetype = 0)
         {
+            // Declared outside the try so the finally can close them whatever happens.
+            HttpWebResponse myrp = null;
+            Stream so = null;
             try
             {
                 ///如果是文件夹
@@ -32,15 +35,17 @@ namespace NORLERIO.DownFile
                 }
                 else
                 {
+                    // A bare file name has no folder to create.
+                    int slash = filename.LastIndexOfAny(new[] { '\\', '/' });
                     //判断文件夹是否存在
-                    if (!Directory.Exists(filename.Substring(0, (filename.LastIndexOf("\\")))))
+                    if (slash > 0 && !Directory.Exists(filename.Substring(0, slash)))
                         //不存在则创建文件夹
-                        Directory.CreateDirectory(filename.Substring(0, (filename.LastIndexOf("\\"))));
+                        Directory.CreateDirectory(filename.Substring(0, slash));
                 }
                 //打开网络链接
                 HttpWebRequest Myrq = (HttpWebRequest)HttpWebRequest.Create(URL);
                 //获取WEB服务器的响应
-                HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
+                myrp = (HttpWebResponse)Myrq.GetResponse();
                 long totalBytes = myrp.ContentLength;
 
                 ///如果文件存在
@@ -61,14 +66,16 @@ namespace NORLERIO.DownFile
                     }
 
                     // Create overwrites any existing file at this path.
-                    Stream so = new FileStream(filestr, FileMode.Create);
+                    so = new FileStream(filestr, FileMode.Create);
                     long totalDownloadedByte = 0;
                     byte[] by = new byte[1024];
                     int osize = st.Read(by, 0, (int)by.Length);
 
                     // The cast truncates lengths above int.MaxValue, so large files can set
-                    // pb.Value beyond Maximum and throw, ending in the failure message.
-                    pb.Maximum = (int)totalBytes;
+                    // pb.Value beyond Maximum and throw, ending in the failure message. An unknown
+                    // length (-1, a chunked response) leaves the bar alone until the end.
+                    if (totalBytes > 0)
+                        pb.Maximum = (int)totalBytes;
 
                     while (osize > 0)
                     {
@@ -77,7 +84,8 @@ namespace NORLERIO.DownFile
                         osize = st.Read(by, 0, (int)by.Length);
                         // Updates the controls directly, so this must run on the UI thread and
                         // blocks it until the download ends.
-                        pb.Value = (int)totalDownloadedByte;
+                        if (totalBytes > 0)
+                            pb.Value = (int)totalDownloadedByte;
                         // Shows bytes of the latest read chunk, at most 1024, not a measured rate.
                         lb.Text = osize + "kb/s";
                     }
@@ -96,6 +104,13 @@ namespace NORLERIO.DownFile
                 // Errors return as text with the exception appended; callers cannot tell a path
                 // from a message without inspecting it.
                 return "下载文件失败！" + ex;
+            }
+            finally
+            {
+                if (so != null)
+                    so.Close();
+                if (myrp != null)
+                    myrp.Close();
             }
         }
 

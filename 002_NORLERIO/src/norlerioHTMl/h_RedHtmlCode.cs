@@ -19,13 +19,19 @@ namespace NORLERIO.norlerioHTMl
         {
             WebClient thisclient = new WebClient();
             thisclient.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-            // The stream is read and closed by hand; an exception while reading leaves it open,
-            // and failures reach the caller.
+            // The stream is closed whether or not the read succeeds, and failures reach the caller.
             Stream thisstream = thisclient.OpenRead(url);
             StreamReader thisstreamreader = new StreamReader(thisstream,encode);
-            string htmlstr = thisstreamreader.ReadToEnd();
-            thisstream.Close();
-            thisstreamreader.Close();
+            string htmlstr;
+            try
+            {
+                htmlstr = thisstreamreader.ReadToEnd();
+            }
+            finally
+            {
+                thisstream.Close();
+                thisstreamreader.Close();
+            }
             return htmlstr;
         }
 
@@ -48,10 +54,17 @@ namespace NORLERIO.norlerioHTMl
             HttpWebResponse response = myWebRequest.GetResponse() as HttpWebResponse;
             // The body is always decoded as GB2312, whatever charset the server declares.
             StreamReader respStream = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding("GB2312"));
-            string respfromServer = respStream.ReadToEnd();
-            // Closing the response also releases its stream, so the reader needs no separate
-            // close.
-            response.Close();
+            string respfromServer;
+            try
+            {
+                respfromServer = respStream.ReadToEnd();
+            }
+            finally
+            {
+                // Closing the response also releases its stream, so the reader needs no separate
+                // close.
+                response.Close();
+            }
 
             return respfromServer;
 

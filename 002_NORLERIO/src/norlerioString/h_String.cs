@@ -18,9 +18,9 @@ namespace NORLERIO.norlerioString
             {
                 string result;
                 int num = str.IndexOf(indexstr);
-                // If indexstr is missing, num is -1 and this search start throws, so the catch
-                // returns "".
-                int startIndex = str.IndexOf(endstr, num);
+                // endstr is searched after indexstr, so the two may be the same. If indexstr is
+                // missing, num is -1 and this search start throws, so the catch returns "".
+                int startIndex = str.IndexOf(endstr, num < 0 ? num : num + indexstr.Length);
                 int num2 = startIndex - (num + indexstr.Length);
                 // With str "a[xy]b", indexstr "[", endstr "]" and ty 0: num 1, startIndex 4,
                 // length 2, result "xy"; a positive ty trims that many chars from the end.
@@ -45,9 +45,9 @@ namespace NORLERIO.norlerioString
         {
             int result = 0;
             int num = 0;
-            // The loop ends only when IndexOf returns -1; an empty soStr matches at every position
-            // and then once at the end.
-            while (num >= 0)
+            // The loop ends when IndexOf returns -1 or num passes the end; an empty soStr matches
+            // at every position and then once at the end.
+            while (num >= 0 && num <= Str.Length)
             {
                 // Searching from num+1 after a hit counts overlapping matches: "aaa" holds "aa"
                 // twice.

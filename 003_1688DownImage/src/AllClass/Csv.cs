@@ -25,12 +25,13 @@ namespace _1688DownImage.AllClass
             StringBuilder strData = new StringBuilder();
 
             int iColCount = 0;
+            StreamWriter sw = null;
             // The output is written in GB2312 encoding. The first line is a fixed marker, then the
             // header line, then one line per row.
             try
             {
                 //创建文件流
-                StreamWriter sw = new StreamWriter(new FileStream(FilePath, FileMode.CreateNew), Encoding.GetEncoding("GB2312"));
+                sw = new StreamWriter(new FileStream(FilePath, FileMode.CreateNew), Encoding.GetEncoding("GB2312"));
 
 
                 // The comma is removed again at once, so the first line is exactly "version 1.00".
@@ -42,7 +43,7 @@ namespace _1688DownImage.AllClass
                 iColCount = 0;
                 while (iColCount <= dt.Columns.Count - 1)
                 {
-                    strHeader.Append(dt.Columns[iColCount].ColumnName);
+                    strHeader.Append(ToCell(dt.Columns[iColCount].ColumnName));
                     strHeader.Append(",");
                     iColCount++;
                 }
@@ -63,7 +64,7 @@ namespace _1688DownImage.AllClass
                     {
                         // Values are written as their ToString() text, so DBNull becomes an empty
                         // field.
-                        strData.Append(dr[iColCount].ToString());
+                        strData.Append(ToCell(dr[iColCount].ToString()));
                         strData.Append(",");
                         iColCount++;
                     }
@@ -79,7 +80,22 @@ namespace _1688DownImage.AllClass
 
                 throw ex;
             }
+            finally
+            {
+                if (sw != null)
+                    sw.Close();
+            }
 
+        }
+
+        /// <summary>
+        /// 含逗号、引号或换行的值加引号，内部引号成对写出
+        /// </summary>
+        static string ToCell(string value)
+        {
+            if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+                return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }

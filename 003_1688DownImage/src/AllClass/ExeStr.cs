@@ -51,12 +51,12 @@ namespace _1688DownImage.AllClass
             {
                 bool flag = false;
                 // "|" separates alternative keywords. A match on any one keyword, anywhere in str,
-                // makes the result true.
+                // makes the result true; an empty keyword matches nothing.
                 if (Filter.Contains("|"))
                 {
                     foreach (string f in Filter.Split('|'))
                     {
-                        if (str.Contains(f))
+                        if (f != "" && str.Contains(f))
                             flag = true;
                     }
                 }
