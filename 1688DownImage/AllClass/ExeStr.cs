@@ -49,7 +49,7 @@ namespace _1688DownImage.AllClass
             // An empty or whitespace filter matches nothing, so the result is false, not true.
             if (!string.IsNullOrWhiteSpace(Filter))
             {
-                bool flag = false;
+                bool found = false;
                 // "|" separates alternative keywords. A match on any one keyword, anywhere in str,
                 // makes the result true; an empty keyword matches nothing.
                 if (Filter.Contains("|"))
@@ -57,15 +57,15 @@ namespace _1688DownImage.AllClass
                     foreach (string f in Filter.Split('|'))
                     {
                         if (f != "" && str.Contains(f))
-                            flag = true;
+                            found = true;
                     }
                 }
                 else
                 {
                     if (str.Contains(Filter))
-                        flag = true;
+                        found = true;
                 }
-                return flag;
+                return found;
             }
             else
             {

@@ -12,30 +12,30 @@ namespace NORLERIO.norlerioString
         /// <returns></returns>
         public static string RemovePunctuation(string str)
         {
-            string str2 = str;
+            string result = str;
             // Each test looks at the original str, but the Replace is applied to the running
             // result, so all listed marks go.
             if (str.IndexOf(",") >= 0)
             {
-                str2 = str2.Replace(",", "");
+                result = result.Replace(",", "");
             }
             if (str.IndexOf("'") >= 0)
             {
-                str2 = str2.Replace("'", "");
+                result = result.Replace("'", "");
             }
             if (str.IndexOf(";") >= 0)
             {
-                str2 = str2.Replace(";", "");
+                result = result.Replace(";", "");
             }
             if (str.IndexOf(".") >= 0)
             {
-                str2 = str2.Replace(".", "");
+                result = result.Replace(".", "");
             }
             if (str.IndexOf("\"") >= 0)
             {
-                str2 = str2.Replace("\"", "");
+                result = result.Replace("\"", "");
             }
-            return str2;
+            return result;
         }
 
         /// <summary>
@@ -45,24 +45,24 @@ namespace NORLERIO.norlerioString
         /// <returns></returns>
         public static string m_Delenfuhao(string str)
         {
-            string str2 = str;
+            string result = str;
             if (str.IndexOf(":") >= 0)
             {
-                str2 = str2.Replace(":", "");
+                result = result.Replace(":", "");
             }
             if (str.IndexOf("?") >= 0)
             {
-                str2 = str2.Replace("?", "");
+                result = result.Replace("?", "");
             }
             if (str.IndexOf("[") >= 0)
             {
-                str2 = str2.Replace("[", "");
+                result = result.Replace("[", "");
             }
             if (str.IndexOf("]") >= 0)
             {
-                str2 = str2.Replace("]", "");
+                result = result.Replace("]", "");
             }
-            return str2;
+            return result;
         }
 
         /// <summary>
@@ -71,12 +71,12 @@ namespace NORLERIO.norlerioString
         public static string m_DelenNull(string str)
         {
             // Only the ASCII space is removed; tabs and other whitespace stay.
-            string str2 = str;
+            string result = str;
             if (str.IndexOf(" ") >= 0)
             {
-                str2 = str2.Replace(" ", "");
+                result = result.Replace(" ", "");
             }
-            return str2;
+            return result;
         }
 
         /// <summary>
@@ -84,17 +84,17 @@ namespace NORLERIO.norlerioString
         /// </summary>
         public static string m_DelenHtml(string str)
         {
-            string str2 = str;
+            string result = str;
             // Removes only the first "<span" through its following "</span>", both tags and
             // everything between; later spans remain.
             if (str.IndexOf("<span") >= 0 && str.IndexOf("</span>", str.IndexOf("<span")) >= 0)
             {
-                int num = str.IndexOf("</span>", str.IndexOf("<span"));
+                int close = str.IndexOf("</span>", str.IndexOf("<span"));
                 // For "a<span>x</span>b": start 1, close at 8, count 8-1+7 = 14, leaving "ab".
-                int count = num - str.IndexOf("<span") + "</span>".Length;
-                str2 = str2.Remove(str.IndexOf("<span"), count);
+                int count = close - str.IndexOf("<span") + "</span>".Length;
+                result = result.Remove(str.IndexOf("<span"), count);
             }
-            return str2;
+            return result;
         }
     }
 }

@@ -16,16 +16,14 @@ namespace NORLERIO.norlerioString
         {
             try
             {
-                string result;
-                int num = str.IndexOf(indexstr);
+                int start = str.IndexOf(indexstr);
                 // endstr is searched after indexstr, so the two may be the same. If indexstr is
-                // missing, num is -1 and this search start throws, so the catch returns "".
-                int startIndex = str.IndexOf(endstr, num < 0 ? num : num + indexstr.Length);
-                int num2 = startIndex - (num + indexstr.Length);
-                // With str "a[xy]b", indexstr "[", endstr "]" and ty 0: num 1, startIndex 4,
+                // missing, start is -1 and this search start throws, so the catch returns "".
+                int end = str.IndexOf(endstr, start < 0 ? start : start + indexstr.Length);
+                int length = end - (start + indexstr.Length);
+                // With str "a[xy]b", indexstr "[", endstr "]" and ty 0: start 1, end 4,
                 // length 2, result "xy"; a positive ty trims that many chars from the end.
-                result = str.Substring(num + indexstr.Length, num2 - ty);
-                return result;
+                return str.Substring(start + indexstr.Length, length - ty);
             }
             catch
             {
@@ -44,18 +42,18 @@ namespace NORLERIO.norlerioString
         public static int GetStrsoCount(string Str, string soStr)
         {
             int result = 0;
-            int num = 0;
-            // The loop ends when IndexOf returns -1 or num passes the end; an empty soStr matches
-            // at every position and then once at the end.
-            while (num >= 0 && num <= Str.Length)
+            int index = 0;
+            // The loop ends when IndexOf returns -1 or index passes the end; an empty soStr
+            // matches at every position and then once at the end.
+            while (index >= 0 && index <= Str.Length)
             {
-                // Searching from num+1 after a hit counts overlapping matches: "aaa" holds "aa"
+                // Searching from index+1 after a hit counts overlapping matches: "aaa" holds "aa"
                 // twice.
-                num = Str.IndexOf(soStr, num);
-                if (num != -1)
+                index = Str.IndexOf(soStr, index);
+                if (index != -1)
                 {
                     result++;
-                    num++;
+                    index++;
                 }
             }
             return result;
@@ -69,34 +67,33 @@ namespace NORLERIO.norlerioString
         /// <returns>截取之后字符串</returns>
         public static string GetSubString(string str, int length)
         {
-            string s = str;
-            int i = 0, j = 0;
+            int width = 0, count = 0;
             string temp;
-            for (int i1 = 0; i1 < s.Length; i1++)
+            for (int i = 0; i < str.Length; i++)
             {
-                temp = s.Substring(i1, 1);
+                temp = str.Substring(i, 1);
                 // Characters in the CJK range count as width 2, all others as 1.
                 if (System.Text.RegularExpressions.Regex.IsMatch(temp, "[\u4e00-\u9fa5]+"))
                 {
-                    i = i + 2;
+                    width = width + 2;
                 }
                 else
                 {
-                    i = i + 1;
+                    width = width + 1;
                 }
-                if (i <= length)
+                if (width <= length)
                 {
-                    j++;
+                    count++;
                 }
                 // Stops as soon as the width reaches the limit; a 2-wide char that would pass the
                 // limit is left out, so length 3 over "a中中" gives "a中".
-                if (i >= length)
+                if (width >= length)
                 {
-                    return s.Substring(0, j);
+                    return str.Substring(0, count);
                 }
             }
             // Strings whose total width stays under length come back unchanged.
-            return s;
+            return str;
         }
     }
 }
