@@ -61,7 +61,7 @@ namespace _1688DownImage
                 if (!ExeStr.GetContainTxt(image, pf.Filter))
                     dt.Rows.Add(image, DownFile.DownloadFile(image, folder.Text, progressBar, label));
             }
-            Csv.ExportToSvc(dt, folder.Text + "\\images.csv");
+            Csv.ExportToCsv(dt, folder.Text + "\\images.csv");
             FileClass.CreFile(folder.Text + "\\url.txt", url.Text + Environment.NewLine, true);
             Appconfig.SetValue("Platform", section.Text);
             Appconfig.SetValue("SavePath", folder.Text);

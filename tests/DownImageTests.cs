@@ -105,10 +105,10 @@ public class DownImageTests
         dt.Rows.Add("图片", DBNull.Value);
         dt.Rows.Add("b,\"c\"", "2");
 
-        Csv.ExportToSvc(dt, file);
+        Csv.ExportToCsv(dt, file);
 
         Assert.Equal(new[] { "version 1.00", "名称,值", "图片,", "\"b,\"\"c\"\"\",2" }, File.ReadAllLines(file, Gb2312));
-        Assert.ThrowsAny<ArgumentException>(() => Csv.ExportToSvc(new DataTable(), file));
+        Assert.ThrowsAny<ArgumentException>(() => Csv.ExportToCsv(new DataTable(), file));
     }
 
     [Fact]

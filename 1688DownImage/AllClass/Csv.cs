@@ -9,15 +9,13 @@ namespace _1688DownImage.AllClass
 {
     class Csv
     {
-        public static void ExportToSvc(DataTable dt, string strFileName)
+        public static void ExportToCsv(DataTable dt, string strFileName)
         {
-            string FilePath = strFileName;
-
             // The old file is deleted first because FileMode.CreateNew throws if the file already
             // exists.
-            if (File.Exists(FilePath))
+            if (File.Exists(strFileName))
             {
-                File.Delete(FilePath);
+                File.Delete(strFileName);
             }
 
             StringBuilder strBuilder = new StringBuilder();
@@ -31,7 +29,7 @@ namespace _1688DownImage.AllClass
             try
             {
                 //创建文件流
-                sw = new StreamWriter(new FileStream(FilePath, FileMode.CreateNew), Encoding.GetEncoding("GB2312"));
+                sw = new StreamWriter(new FileStream(strFileName, FileMode.CreateNew), Encoding.GetEncoding("GB2312"));
 
 
                 // The comma is removed again at once, so the first line is exactly "version 1.00".
