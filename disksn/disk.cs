@@ -68,8 +68,8 @@ namespace disksn
             if (diskID == null)
             {
                 string k = "";
-                ManagementClass mcCpu = new ManagementClass("Win32_DiskDrive");
-                ManagementObjectCollection moc = mcCpu.GetInstances();
+                ManagementClass mcDisk = new ManagementClass("Win32_DiskDrive");
+                ManagementObjectCollection moc = mcDisk.GetInstances();
                 foreach (ManagementObject mo in moc)
                 {
                     // Each drive overwrites the last one, so the last listed drive's model is
@@ -121,8 +121,7 @@ namespace disksn
         {
             if (macID == null)
             {
-                String MachineID;
-                MachineID = "";
+                String MachineID = "";
                 // Any failure leaves the MAC as an empty string, which is cached like a real
                 // value.
                 try
@@ -164,11 +163,10 @@ namespace disksn
                 // processor IDs, in that order and without their first 3, 3 and 4 characters. Any
                 // input shorter than its cut throws, for example an empty MAC when no adapter was
                 // found.
-                string main = (Mainban.Substring(3));
-                string cpu = (CpuID.Substring(4));
-                string disk = (MacID.Substring(3));
-                string a = getMd5Hash(main + disk + cpu);
-                onlyID = a;
+                string main = Mainban.Substring(3);
+                string cpu = CpuID.Substring(4);
+                string mac = MacID.Substring(3);
+                onlyID = getMd5Hash(main + mac + cpu);
             }
         }
 

@@ -30,10 +30,8 @@ namespace _1688DownImage.AllClass
             // This edits the .config file beside the executable on disk. ConfigurationManager
             // values already loaded in the running process may not reflect the save.
             xmlDoc.Load(Application.ExecutablePath + ".config");
-            XmlNode xNode;
             // The key must already exist. A null result makes SetAttribute below fail.
-            xNode = FindAddNode(xmlDoc, name);
-            XmlElement xE = (XmlElement)xNode;
+            XmlElement xE = (XmlElement)FindAddNode(xmlDoc, name);
             xE.SetAttribute("value", Xvalue);
             xmlDoc.Save(Application.ExecutablePath + ".config");
         }

@@ -69,7 +69,7 @@ namespace NORLERIO.DownFile
                     so = new FileStream(filestr, FileMode.Create);
                     long totalDownloadedByte = 0;
                     byte[] by = new byte[1024];
-                    int osize = st.Read(by, 0, (int)by.Length);
+                    int osize = st.Read(by, 0, by.Length);
 
                     // The cast truncates lengths above int.MaxValue, so large files can set
                     // pb.Value beyond Maximum and throw, ending in the failure message. An unknown
@@ -81,7 +81,7 @@ namespace NORLERIO.DownFile
                     {
                         totalDownloadedByte = osize + totalDownloadedByte;
                         so.Write(by, 0, osize);
-                        osize = st.Read(by, 0, (int)by.Length);
+                        osize = st.Read(by, 0, by.Length);
                         // Updates the controls directly, so this must run on the UI thread and
                         // blocks it until the download ends.
                         if (totalBytes > 0)
@@ -146,10 +146,9 @@ namespace NORLERIO.DownFile
         {
             try
             {
-                string filesuffix;
                 // With no "." in url, LastIndexOf is -1 and Substring throws, so the catch falls
                 // back to ".jpg".
-                filesuffix = url.Substring(url.LastIndexOf("."), url.Length - url.LastIndexOf("."));
+                string filesuffix = url.Substring(url.LastIndexOf("."), url.Length - url.LastIndexOf("."));
                 filesuffix = filesuffix.ToLower();
                 // All three image types map to ".jpg".
                 if (filesuffix == ".jpg" || filesuffix == ".png" || filesuffix == ".gif")
